@@ -175,8 +175,8 @@ namespace RaltaLia.Instruments.CydeRex
         private delegate void SetMeterDataDelegate(float[] data, bool pmsg);
 
         /// <summary>
-        /// Expects at least four entries in data for HwInfo in SpeedControl and at least one for
-        /// Chopper. Other function types and control modes leave the meters untouched.
+        /// Expects at least four entries in data for Pmsg in Foc and at least one for
+        /// Mppt. Other function types and control modes leave the meters untouched.
         /// </summary>
         public void SetMeterData(float[] data, bool pmsg)
         {
@@ -198,8 +198,8 @@ namespace RaltaLia.Instruments.CydeRex
 
             switch (type)
             {
-                case LVEmsPmsm.FunctionType.HwInfo:
-                    if (mode == LVEmsPmsm.ControlModeEnum.SpeedControl)
+                case LVEmsPmsm.FunctionType.Pmsg:
+                    if (mode == LVEmsPmsm.ControlModeEnum.Foc)
                     {
                         // A nonzero data[0] raises the alert only while StartStop is not already
                         // Stop. Setting Stop first means later samples with the same nonzero flag
@@ -232,10 +232,10 @@ namespace RaltaLia.Instruments.CydeRex
                     }
                     break;
 
-                case LVEmsPmsm.FunctionType.Chopper:
+                case LVEmsPmsm.FunctionType.Mppt:
                     if (pmsg)
                     {
-                        // Chopper readings arrive in data[0] with an offset of 8000 and a scale of
+                        // Mppt readings arrive in data[0] with an offset of 8000 and a scale of
                         // one tenth. Example: raw 9000 displays as 100. Only calls with pmsg set
                         // update the meter.
                         meter1Data[0] = ((float)data[0] - 8000) / 10;
@@ -250,15 +250,15 @@ namespace RaltaLia.Instruments.CydeRex
             LVEmsPmsm.FunctionType type = (LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value;
             switch (type)
             {
-                case LVEmsPmsm.FunctionType.DcMotor:
-                case LVEmsPmsm.FunctionType.AcMotor:
-                case LVEmsPmsm.FunctionType.HwInfo:
+                case LVEmsPmsm.FunctionType.RefPmsm:
+                case LVEmsPmsm.FunctionType.Pmsm:
+                case LVEmsPmsm.FunctionType.Pmsg:
                     buttonStartStopPwm.Visible = false;
                     labelStartStopPwm.Visible = false;
 
                     break;
 
-                case LVEmsPmsm.FunctionType.Chopper:
+                case LVEmsPmsm.FunctionType.Mppt:
                     buttonStartStopPwm.Visible = true;
                     labelStartStopPwm.Visible = true;
 
@@ -272,7 +272,7 @@ namespace RaltaLia.Instruments.CydeRex
             Type stringsType = typeof(Strings);
 
             // Resets the knob to a 0..100 range before the switch, so branches that only set the
-            // value (AcMotor in VfControl) inherit these limits. Branches that leave the box
+            // value (Pmsm in VfOpenLoop) inherit these limits. Branches that leave the box
             // hidden still leave these defaults in place.
             firstKnobGrpBox.Hide();
             firstKnobButton.MinValue = 0;
@@ -282,7 +282,7 @@ namespace RaltaLia.Instruments.CydeRex
             firstKnobButton.FineStep = 1;
             switch (type)
             {
-                case LVEmsPmsm.FunctionType.DcMotor:
+                case LVEmsPmsm.FunctionType.RefPmsm:
                     // MaxValue and MinValue are set before SetValueNoEvent so the stored value is
                     // applied against the new range rather than the previous one.
                     firstKnobButton.MaxValue = (float)moduleForm.SettingsPmsm["Frequency"].Up;
@@ -298,8 +298,8 @@ namespace RaltaLia.Instruments.CydeRex
                     firstKnobGrpBox.Show();
                     break;
 
-                case LVEmsPmsm.FunctionType.AcMotor:
-                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.VfControl)
+                case LVEmsPmsm.FunctionType.Pmsm:
+                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.VfOpenLoop)
                     {
                         firstKnobButton.SetValueNoEvent((int)(int)moduleForm.SettingsPmsm["DutyCycle"].Value);
 
@@ -308,8 +308,8 @@ namespace RaltaLia.Instruments.CydeRex
                     }
                     break;
 
-                case LVEmsPmsm.FunctionType.HwInfo:
-                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.Loading_Mode)
+                case LVEmsPmsm.FunctionType.Pmsg:
+                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.Vf)
                     {
                         firstKnobButton.MaxValue = (float)moduleForm.SettingsPmsm["Frequency"].Up;
                         firstKnobButton.MinValue = (float)moduleForm.SettingsPmsm["Frequency"].Bottom;
@@ -321,7 +321,7 @@ namespace RaltaLia.Instruments.CydeRex
                         firstKnobGrpBox.SetPropertyFromResKey(stringsType, "Frequency", "Text");
                         firstKnobGrpBox.Show();
                     }
-                    else if ((LVEmsPmsm.CommandInputEnum)moduleForm.SettingsPmsm["CommandInput"].Value == LVEmsPmsm.CommandInputEnum.Operator)
+                    else if ((LVEmsPmsm.CommandInputEnum)moduleForm.SettingsPmsm["CommandInput"].Value == LVEmsPmsm.CommandInputEnum.Software)
                     {
                         firstKnobButton.MaxValue = ((int)moduleForm.SettingsPmsm["SpeedCommand"].Up);
                         firstKnobButton.MinValue = ((int)moduleForm.SettingsPmsm["SpeedCommand"].Bottom);
@@ -335,8 +335,8 @@ namespace RaltaLia.Instruments.CydeRex
                     }
                     break;
 
-                case LVEmsPmsm.FunctionType.Chopper:
-                    if ((LVEmsPmsm.MPPTrackerEnum)moduleForm.SettingsPmsm["MPPTracker"].Value == LVEmsPmsm.MPPTrackerEnum.MPPT_Disabled)
+                case LVEmsPmsm.FunctionType.Mppt:
+                    if ((LVEmsPmsm.MPPTrackerEnum)moduleForm.SettingsPmsm["MPPTracker"].Value == LVEmsPmsm.MPPTrackerEnum.Manual)
                     {
                         firstKnobButton.MaxValue = ((int)moduleForm.SettingsPmsm["SpeedCommand"].Up);
                         firstKnobButton.MinValue = ((int)moduleForm.SettingsPmsm["SpeedCommand"].Bottom);
@@ -447,19 +447,19 @@ namespace RaltaLia.Instruments.CydeRex
         {
             switch ((LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value)
             {
-                case LVEmsPmsm.FunctionType.DcMotor:
+                case LVEmsPmsm.FunctionType.RefPmsm:
                     moduleForm.SettingsPmsm["Frequency"].Value = (float)firstKnobButton.Value;
                     break;
 
-                case LVEmsPmsm.FunctionType.AcMotor:
-                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.VfControl)
+                case LVEmsPmsm.FunctionType.Pmsm:
+                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.VfOpenLoop)
                     {
                         moduleForm.SettingsPmsm["DutyCycle"].Value = (int)firstKnobButton.Value;
                     }
                     break;
 
-                case LVEmsPmsm.FunctionType.HwInfo:
-                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.Loading_Mode)
+                case LVEmsPmsm.FunctionType.Pmsg:
+                    if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.Vf)
                     {
                         moduleForm.SettingsPmsm["Frequency"].Value = (float)firstKnobButton.Value;
                     }
@@ -469,7 +469,7 @@ namespace RaltaLia.Instruments.CydeRex
                     }
                     break;
 
-                case LVEmsPmsm.FunctionType.Chopper:
+                case LVEmsPmsm.FunctionType.Mppt:
                     moduleForm.SettingsPmsm["SpeedCommand"].Value = (int)firstKnobButton.Value;
                     break;
 
@@ -670,8 +670,8 @@ namespace RaltaLia.Instruments.CydeRex
 
             switch ((LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value)
             {
-                case LVEmsPmsm.FunctionType.HwInfo:
-                    if (controlMode == LVEmsPmsm.ControlModeEnum.SpeedControl)
+                case LVEmsPmsm.FunctionType.Pmsg:
+                    if (controlMode == LVEmsPmsm.ControlModeEnum.Foc)
                     {
 
                         metersGroupBox.Width = 375;
@@ -707,7 +707,7 @@ namespace RaltaLia.Instruments.CydeRex
                     }
                     break;
 
-                case LVEmsPmsm.FunctionType.Chopper:
+                case LVEmsPmsm.FunctionType.Mppt:
                     metersGroupBox.Width = 130;
                     metersGroupBox.Height = 170;
                     metersGroupBox.Visible = true;
@@ -745,19 +745,19 @@ namespace RaltaLia.Instruments.CydeRex
 
             switch (type)
             {
-                case LVEmsPmsm.FunctionType.DcMotor:
+                case LVEmsPmsm.FunctionType.RefPmsm:
                     labelStartStop.SetPropertyFromResKey(stringsType, "StartStop", "Text");
                     firstKnobGrpBox.SetPropertyFromResKey(stringsType, "Frequency", "Text");
                     break;
 
-                case LVEmsPmsm.FunctionType.AcMotor:
+                case LVEmsPmsm.FunctionType.Pmsm:
                     labelStartStop.SetPropertyFromResKey(stringsType, "StartStop", "Text");
                     firstKnobGrpBox.SetPropertyFromResKey(stringsType, "LKEY_105", "Text");
                     break;
 
-                case LVEmsPmsm.FunctionType.HwInfo:
+                case LVEmsPmsm.FunctionType.Pmsg:
                     labelStartStop.SetPropertyFromResKey(stringsType, "StartStop", "Text");
-                    if (mode == LVEmsPmsm.ControlModeEnum.Loading_Mode)
+                    if (mode == LVEmsPmsm.ControlModeEnum.Vf)
                     {
                         firstKnobGrpBox.SetPropertyFromResKey(stringsType, "Frequency", "Text");
                     }
@@ -767,7 +767,7 @@ namespace RaltaLia.Instruments.CydeRex
                     }
                     break;
 
-                case LVEmsPmsm.FunctionType.Chopper:
+                case LVEmsPmsm.FunctionType.Mppt:
                     labelStartStop.SetPropertyFromResKey(stringsType, "StartStopPmsg", "Text");
                     break;
             }
@@ -833,7 +833,7 @@ namespace RaltaLia.Instruments.CydeRex
             this.meter4.DigitalValMax = 9999D;
             this.meter4.DigitalValMin = -9999D;
             this.meter4.DisplayState = default(DisplayState);
-            this.meter4.DisplayType = DeviceType.Digital;
+            this.meter4.DisplayType = DeviceType.DIGITAL;
             this.meter4.IsEditable = true;
             this.meter4.IsMeteringEms = false;
             this.meter4.Location = new System.Drawing.Point(375, 50);
@@ -859,7 +859,7 @@ namespace RaltaLia.Instruments.CydeRex
             this.meter3.DigitalValMax = 9999D;
             this.meter3.DigitalValMin = -9999D;
             this.meter3.DisplayState = default(DisplayState);
-            this.meter3.DisplayType = DeviceType.Digital;
+            this.meter3.DisplayType = DeviceType.DIGITAL;
             this.meter3.IsEditable = true;
             this.meter3.IsMeteringEms = false;
             this.meter3.Location = new System.Drawing.Point(252, 50);
@@ -885,7 +885,7 @@ namespace RaltaLia.Instruments.CydeRex
             this.meter2.DigitalValMax = 9999D;
             this.meter2.DigitalValMin = -9999D;
             this.meter2.DisplayState = default(DisplayState);
-            this.meter2.DisplayType = DeviceType.Digital;
+            this.meter2.DisplayType = DeviceType.DIGITAL;
             this.meter2.IsEditable = true;
             this.meter2.IsMeteringEms = false;
             this.meter2.Location = new System.Drawing.Point(129, 50);
@@ -911,7 +911,7 @@ namespace RaltaLia.Instruments.CydeRex
             this.meter1.DigitalValMax = 9999D;
             this.meter1.DigitalValMin = -9999D;
             this.meter1.DisplayState = default(DisplayState);
-            this.meter1.DisplayType = DeviceType.Digital;
+            this.meter1.DisplayType = DeviceType.DIGITAL;
             this.meter1.IsEditable = true;
             this.meter1.IsMeteringEms = false;
             this.meter1.Location = new System.Drawing.Point(6, 50);

@@ -564,7 +564,7 @@ namespace RaltaLia.Instruments.CydeRex
 
             // The running thread set is stopped before the other one starts. PMSG mode keeps
             // continuous refresh on. Other modes turn it off before switching threads.
-            if ((LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.PMSG)
+            if ((LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.Mppt)
             {
                 module.StopThreads();
                 module.StartThreadsPMSG();
@@ -757,9 +757,9 @@ namespace RaltaLia.Instruments.CydeRex
                     // disable both refresh menu items and stop its range timer. Every other type
                     // (such as PMSG) shows the panel and writes all rectifier settings before
                     // starting the timer.
-                    if ((LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.INSULATION ||
-                        (LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.PMSM_WITHOUT_RHEOSTAT ||
-                        (LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.PMSM_WITH_RHEOSTAT)
+                    if ((LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.RefPmsm ||
+                        (LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.Pmsm ||
+                        (LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.Pmsg)
                     {
 						this.settingsPwmRectifierPanel.Hide();
 						this.viewRefreshMenu.Enabled = false;
@@ -816,9 +816,9 @@ namespace RaltaLia.Instruments.CydeRex
             // wide.
             dockPanel.DockRightPortion = 380;	
 			pmsmGraphic.Activate();
-            // Setting INSULATION fires OnSettingsChanged, which hides the rectifier panel. All
+            // Setting RefPmsm fires OnSettingsChanged, which hides the rectifier panel. All
             // panels must therefore be created above this line.
-            SettingsPmsm["PmsmType"].Value = LVEmsPmsm.FunctionType.INSULATION;
+            SettingsPmsm["PmsmType"].Value = LVEmsPmsm.FunctionType.RefPmsm;
             SettingsPmsm.WriteAllSettings();
         }
 
@@ -963,7 +963,7 @@ namespace RaltaLia.Instruments.CydeRex
                     // The rectifier panel is only toggled together with the settings panel in PMSG
                     // mode.
                     ShowPmsmSettingsPanel();
-                    if ((LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.PMSG)
+                    if ((LVEmsPmsm.FunctionType)settings["PmsmType"].Value == LVEmsPmsm.FunctionType.Mppt)
                         ShowPmsmSettingsPwmRectifierPanel();
                    break;
                 case "View.ZoomIn":
@@ -1082,7 +1082,7 @@ namespace RaltaLia.Instruments.CydeRex
             LVEmsPmsm.FunctionType type = (LVEmsPmsm.FunctionType)settings["PmsmType"].Value;
             StartStopStatus state = (StartStopStatus)settings["StartStop"].Value;
 
-			if (scadaView || type == LVEmsPmsm.FunctionType.PMSM_WITH_RHEOSTAT || type == LVEmsPmsm.FunctionType.PMSG)
+			if (scadaView || type == LVEmsPmsm.FunctionType.Pmsg || type == LVEmsPmsm.FunctionType.Mppt)
 			{
 				StartContinuousRefresh();
 			}
@@ -1104,7 +1104,7 @@ namespace RaltaLia.Instruments.CydeRex
             toolStripStatusLabelConnectState.Text = Strings.StateConnected;	
             toolStripStatusLabelConnectState.ForeColor = Color.Black;
             
-            if (type == LVEmsPmsm.FunctionType.PMSG)
+            if (type == LVEmsPmsm.FunctionType.Mppt)
             {
                 // moduleDualEms must have been fetched (SetModule9063DualIndex) before PMSG mode
                 // reaches this line.

@@ -518,13 +518,13 @@ namespace RaltaLia.Instruments.CydeRex
         }
 
 
-        private StartStopStatus startStop = StartStopStatus.STOP;
+        private StartStopStatus startStop = StartStopStatus.Stop;
         [Localizable(true)]
         [Browsable(true)]
         [TypeConverter(typeof(EnumerationConverter))]
         [Translation("RaltaLia.Instruments.CydeRex.Resources.Translation.Strings", FunctionSettingsOrder, "LKEY_125", "LKEY_129", "")]
         [ReadOnly(false)]
-        [DefaultValue(StartStopStatus.STOP)]
+        [DefaultValue(StartStopStatus.Stop)]
         public StartStopStatus StartStop
         {
             set { startStop = value; }
@@ -672,7 +672,7 @@ namespace RaltaLia.Instruments.CydeRex
                     daiController.SetPmsmDecelerationRamp((float)this["DecRampPmsm"].Value);
                     break;
                 case "StartStop":
-                    daiController.SetPmsmPower((StartStopStatus)this["StartStop"].Value == StartStopStatus.START);
+                    daiController.SetPmsmPower((StartStopStatus)this["StartStop"].Value == StartStopStatus.Start);
                     break;
                 case "MPPTracker":
                     daiController.SetPmsmMPPTracker((LVEmsPmsm.MPPTrackerEnum)this["MPPTracker"].Value);
@@ -1175,7 +1175,7 @@ namespace RaltaLia.Instruments.CydeRex
         {
             // Every function change first stops the machine and resets the common values. The
             // function-specific branch below then overrides some of them.
-            this["StartStop"].Value = StartStopStatus.STOP;
+            this["StartStop"].Value = StartStopStatus.Stop;
             this["SwitchingFrequency"].Value = 20000; //Hz
             this["PhaseSequence"].Value = LVEmsPmsm.PhaseSequenceEnum.Forward;
             this["Q1"].Value = LVEmsPmsm.QState.NoChange;
@@ -1260,8 +1260,8 @@ namespace RaltaLia.Instruments.CydeRex
         private void UpdateReadOnly()
         {
             // While running, the switching frequency and phase sequence are locked.
-            this["SwitchingFrequency"].ReadOnly = ((StartStopStatus)this["StartStop"].Value == StartStopStatus.START);
-            this["PhaseSequence"].ReadOnly = ((StartStopStatus)this["StartStop"].Value == StartStopStatus.START);
+            this["SwitchingFrequency"].ReadOnly = ((StartStopStatus)this["StartStop"].Value == StartStopStatus.Start);
+            this["PhaseSequence"].ReadOnly = ((StartStopStatus)this["StartStop"].Value == StartStopStatus.Start);
 
             LVEmsPmsm.FunctionType oType = (LVEmsPmsm.FunctionType)this["PmsmType"].Value;
 
@@ -1277,7 +1277,7 @@ namespace RaltaLia.Instruments.CydeRex
                                 {
                                     // ModulationType is locked while running only for V/f PMSG,
                                     // and it is never unlocked for other modes.
-                                    this["ModulationType"].ReadOnly = ((StartStopStatus)this["StartStop"].Value == StartStopStatus.START);
+                                    this["ModulationType"].ReadOnly = ((StartStopStatus)this["StartStop"].Value == StartStopStatus.Start);
                                     break;
                                 }
                             default:
@@ -1914,9 +1914,9 @@ namespace RaltaLia.Instruments.CydeRex
                     // in this mode.
                     if (encoder != LVEmsGlobal.EncoderEnum.Q2048)
                     {
-                        if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.STOP)
+                        if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.Stop)
                         {
-                            this["StartStop"].Value = StartStopStatus.STOP;
+                            this["StartStop"].Value = StartStopStatus.Stop;
                         }
                         this["StartStop"].ReadOnly = true;
                         pmsmForm.PmsmGraphicPanel.ButtonStartStop.Enabled = false;
@@ -1951,9 +1951,9 @@ namespace RaltaLia.Instruments.CydeRex
                 }
                 else if (!((rangeE4 == LVEmsGlobal.InputRangeE.Range_0_300V) && (rangeI3 == LVEmsGlobal.InputRangeI.Range_PlusMinus_5A) && (rangeI4 == LVEmsGlobal.InputRangeI.Range_PlusMinus_5A) && (encoder == LVEmsGlobal.EncoderEnum.Q2048)))
                 {
-                    if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.STOP)
+                    if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.Stop)
                     {
-                        this["StartStop"].Value = StartStopStatus.STOP;
+                        this["StartStop"].Value = StartStopStatus.Stop;
                     }
                     this["StartStop"].ReadOnly = true;
                     pmsmForm.PmsmGraphicPanel.ButtonStartStop.Enabled = false;
@@ -1987,9 +1987,9 @@ namespace RaltaLia.Instruments.CydeRex
                 // This is the same requirement as FOC PMSG.
                 if (!((rangeE4 == LVEmsGlobal.InputRangeE.Range_0_300V) && (rangeI3 == LVEmsGlobal.InputRangeI.Range_PlusMinus_5A) && (rangeI4 == LVEmsGlobal.InputRangeI.Range_PlusMinus_5A) && (encoder == LVEmsGlobal.EncoderEnum.Q2048)))
                 {
-                    if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.STOP)
+                    if ((StartStopStatus)this["StartStop"].Value != StartStopStatus.Stop)
                     {
-                        this["StartStop"].Value = StartStopStatus.STOP;
+                        this["StartStop"].Value = StartStopStatus.Stop;
                     }
                     this["StartStop"].ReadOnly = true;
                     pmsmForm.PmsmGraphicPanel.ButtonStartStop.Enabled = false;

@@ -187,7 +187,7 @@ namespace RaltaLia.Instruments.CydeRex
             }
 
 
-            if (error != LVDacEms.LVEmsCommon.LVEmsGlobal.ErrorType.No)
+            if (error != LVDacEms.LVEmsCommon.LVEmsGlobal.ErrorType.NoError)
                 moduleForm.RaiseError(error);
         }
 
