@@ -1,0 +1,76 @@
+using System;
+using System.Windows.Forms;
+
+using RaltaLia.Windows.Forms;
+using RaltaLia.LVDacEms.LVEmsCommon;
+using RaltaLia.Instruments.CydeRex.Resources.Translation;
+
+namespace RaltaLia.Instruments.CydeRex
+{
+	/// <summary>
+	/// Document panel of the SCADA view: the PMSG and turbine picture with the readings of the
+	/// drive, of the PMSG and of the 8960 turbine. The readings may arrive from any thread.
+	/// </summary>
+	public class CydeRexScadaPanel : WeifenLuo.WinFormsUI.Docking.DockContent
+	{
+		private readonly PictureBox picture = new PictureBox();
+		private readonly FlowLayoutPanel readings = new FlowLayoutPanel();
+		private readonly LVLabel speedLabel = new LVLabel();
+		private readonly LVLabel currentsLabel = new LVLabel();
+		private readonly LVLabel dcBusLabel = new LVLabel();
+		private readonly LVLabel turbineLabel = new LVLabel();
+		private readonly LVLabel module8960Label = new LVLabel();
+
+		public CydeRexScadaPanel()
+		{
+			picture.Dock = DockStyle.Fill;
+			picture.SizeMode = PictureBoxSizeMode.Zoom;
+			picture.Image = Images.PMSM_Scada_Pmsg;
+			readings.Dock = DockStyle.Top;
+			readings.AutoSize = true;
+			foreach (LVLabel label in new LVLabel[] { speedLabel, currentsLabel, dcBusLabel, turbineLabel, module8960Label })
+			{
+				label.AutoSize = true;
+				readings.Controls.Add(label);
+			}
+			Controls.Add(picture);
+			Controls.Add(readings);
+			Text = Strings.ShowScadaView;
+		}
+
+		public string SpeedText { get { return speedLabel.Text; } }
+		public string DCBusText { get { return dcBusLabel.Text; } }
+		public string TurbineText { get { return turbineLabel.Text; } }
+
+		public void SetModule8960Index(int index)
+		{
+			IEmsDaiController controller = (IEmsDaiController)CydeRex.GetApp().Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), index);
+			module8960Label.SetText(controller == null ? "" : Strings.SerialNumberPrefix + " " + controller.GetModuleSerialNumber());
+		}
+
+		/// <summary>
+		/// The drive's data, scaled as the graphic panel scales it: speed and two currents.
+		/// </summary>
+		public void SetMeterData(float[] data)
+		{
+			speedLabel.SetText(string.Format("n = {0:0} r/min", data[1] - 6000));
+			currentsLabel.SetText(string.Format("I = {0:0.00} A, {1:0.00} A", (data[2] / 65535.0f * 80.0f - 40.0f) / Math.Sqrt(2), (data[3] / 65535.0f * 80.0f - 40.0f) / Math.Sqrt(2)));
+		}
+
+		/// <summary>
+		/// The PMSG's data: the DC bus voltage.
+		/// </summary>
+		public void SetMeterDataScada(float[] data)
+		{
+			dcBusLabel.SetText(Strings.DCBusVoltage + string.Format(" {0:0} V", (data[0] - 8000) / 10));
+		}
+
+		/// <summary>
+		/// The turbine's data: running state and vane speed.
+		/// </summary>
+		public void SetMeter8960DataScada(float[] data)
+		{
+			turbineLabel.SetText(string.Format("Turbine: {0}, vane speed {1:0.0}", data[0] != 0 ? "running" : "stopped", data[1]));
+		}
+	}
+}
