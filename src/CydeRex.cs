@@ -17,6 +17,8 @@ namespace RaltaLia.Instruments.CydeRex
 			base.Module = module;
 			base.MainForm = new CydeRexModuleForm(hParent);
 			module.ModuleForm = (CydeRexModuleForm)base.MainForm;
+			// The acquisition ends with the window.
+			base.MainForm.FormClosed += (sender, e) => { module.StopThreads(); module.StopThreadsPMSG(); };
 		}
 
 		/// <summary>

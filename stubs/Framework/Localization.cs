@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Threading;
+using System.Windows.Forms;
 using RaltaLia.Windows.Forms;
 
 namespace RaltaLia.Localization
@@ -39,6 +40,12 @@ namespace RaltaLia.Localization
             foreach (DictionaryEntry entry in LanguagePropertyProviderHashtable.Cast<DictionaryEntry>().ToArray())
             {
                 ITranslatableContainer container = (ITranslatableContainer)entry.Key;
+                if (container is Control && ((Control)container).IsDisposed)
+                {
+                    // A closed window is no longer translated.
+                    LanguagePropertyProviderHashtable.Remove(container);
+                    continue;
+                }
                 ((LVLanguagePropertyProvider)entry.Value).Apply(container.GetRessMgr());
                 container.OnTranslate(null, EventArgs.Empty);
             }
