@@ -1,14 +1,11 @@
 using System;
 using System.ComponentModel;
-using System.Globalization;
-using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 
 using RaltaLia.Settings;
 using RaltaLia.LVDacEms.LVEmsCommon;
 using RaltaLia.Instruments.CydeRex.Resources.Translation;
-using RaltaLia.Localization;
 
 namespace RaltaLia.Instruments.CydeRex
 {
@@ -286,7 +283,7 @@ namespace RaltaLia.Instruments.CydeRex
         }
 
         /// <summary>
-        /// Like CydeRexSettings.OnTimerRange: while the second module's E4 is not 0-300 V or its
+        /// Like CydeRexSettings.OnTimerRange, on the form's thread: while the second module's E4 is not 0-300 V or its
         /// I3 and I4 not +/-5 A, the rectifier is stopped and cannot be started, and after a
         /// start of the check the user is asked once whether the host should set the ranges.
         /// </summary>
@@ -294,6 +291,11 @@ namespace RaltaLia.Instruments.CydeRex
         {
             CydeRex fApp = CydeRex.GetApp();
             CydeRexModuleForm pmsmForm = (CydeRexModuleForm)fApp.Module.ModuleForm;
+            if (pmsmForm.InvokeRequired)
+            {
+                pmsmForm.BeginInvoke(new ElapsedEventHandler(OnTimerRange), source, e);
+                return;
+            }
             IEmsDaiController daiController = (IEmsDaiController)fApp.Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
             rangeTimer.Stop();
@@ -301,7 +303,6 @@ namespace RaltaLia.Instruments.CydeRex
             {
                 return;
             }
-            Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(LVLanguage.GetLanguage());
 
             if (!((daiController.GetInputRangeSettingE(3) == LVEmsGlobal.InputRangeE.Range_0_300V)
                 && (daiController.GetInputRangeSettingI(2) == LVEmsGlobal.InputRangeI.Range_PlusMinus_5A)

@@ -1864,13 +1864,19 @@ namespace RaltaLia.Instruments.CydeRex
 
 
         /// <summary>
-        /// This timer callback runs on a thread-pool thread, not the UI thread. It disables start
-        /// and offers a range update until the required ranges and encoder are present.
+        /// This timer callback arrives on a thread-pool thread and goes on on the form's thread,
+        /// which owns the controls and the prompt. It disables start and offers a range update
+        /// until the required ranges and encoder are present.
         /// </summary>
         private void OnTimerRange(Object source,ElapsedEventArgs e)
         {
             RaltaLia.LVApp app = CydeRex.GetApp(typeof(CydeRex));
             CydeRex fApp = (CydeRex)app;
+            if (fApp.MainForm.InvokeRequired)
+            {
+                fApp.MainForm.BeginInvoke(new ElapsedEventHandler(OnTimerRange), source, e);
+                return;
+            }
             RaltaLia.LVModule pmsmModule = CydeRex.GetApp().Module;
 
             CydeRexModuleForm pmsmForm = (CydeRexModuleForm)pmsmModule.ModuleForm;

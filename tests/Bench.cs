@@ -74,8 +74,11 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             return items.Cast<MenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.MenuItems)));
         }
 
-        /// <summary>Waits for a message box, returns its text and presses the button.</summary>
-        public static string AnswerMessageBox(string button, int timeoutMs = 10000)
+        /// <summary>
+        /// Waits for a message box, presses the button and waits until the code that showed
+        /// it has gone on; returns the box's caption and message.
+        /// </summary>
+        public string AnswerMessageBox(string button, int timeoutMs = 10000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < end)
@@ -83,12 +86,16 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
                 if (box != null)
                 {
-                    return (string)box.Invoke((Func<string>)(() =>
+                    string text = (string)box.Invoke((Func<string>)(() =>
                     {
-                        string text = string.Join("\n", All(box).Select(c => c.Text).Where(t => t != ""));
+                        string shown = box.Text + "\n" + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
                         All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-                        return text;
+                        return shown;
                     }));
+                    while (Application.OpenForms.Cast<Form>().Contains(box))
+                        Thread.Sleep(20);
+                    Ui(() => { });
+                    return text;
                 }
                 Thread.Sleep(50);
             }

@@ -17,9 +17,9 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             {
                 Assert.Equal("9063-000123", bench.Host.Main.SerialNumber);
                 bench.Set("PmsmType", LVEmsPmsm.FunctionType.Pmsg);
-                Bench.AnswerMessageBox("Yes");
+                bench.AnswerMessageBox("Yes");
                 bench.Set("ControlMode", LVEmsPmsm.ControlModeEnum.Foc);
-                Bench.AnswerMessageBox("Yes");
+                bench.AnswerMessageBox("Yes");
                 CydeRexGraphicPanel panel = bench.Form.PmsmGraphicPanel;
                 Assert.True(bench.WaitFor(() => panel.ButtonStartStop.Enabled));
 

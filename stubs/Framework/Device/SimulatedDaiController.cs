@@ -39,9 +39,11 @@ namespace RaltaLia.Simulation
             return Written.TryGetValue(method, out value) ? (T)value : default(T);
         }
 
+        /// <summary>Keeps a written value and shows it on the console.</summary>
         private void Keep(object value, [CallerMemberName] string method = null)
         {
             Written[method] = value;
+            Console.WriteLine("{0}: {1}({2})", SerialNumber, method, value);
         }
 
         public string GetModuleSerialNumber() => SerialNumber;
