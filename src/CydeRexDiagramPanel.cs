@@ -18,7 +18,7 @@ namespace RaltaLia.Instruments.CydeRex
 		private const float ZOOM_STEP = 1.25f;
 
 		private readonly Panel scrollPanel = new Panel();
-		private readonly PictureBox diagram = new PictureBox();
+		private Image diagram;
 		private readonly FlowLayoutPanel buttons = new FlowLayoutPanel();
 		private readonly Label acNetworkLabel = new Label();
 		private float zoom = 1.0f;
@@ -27,8 +27,7 @@ namespace RaltaLia.Instruments.CydeRex
 		{
 			scrollPanel.Dock = DockStyle.Fill;
 			scrollPanel.AutoScroll = true;
-			diagram.SizeMode = PictureBoxSizeMode.StretchImage;
-			scrollPanel.Controls.Add(diagram);
+			scrollPanel.Paint += new PaintEventHandler(OnPaintDiagram);
 			buttons.Dock = DockStyle.Top;
 			buttons.AutoSize = true;
 			AddButton(Strings.ShowConnections, f => f.ConnectionsForm);
@@ -53,12 +52,15 @@ namespace RaltaLia.Instruments.CydeRex
 
 		public Image Diagram
 		{
-			get { return diagram.Image; }
+			get { return diagram; }
 		}
 
+		/// <summary>
+		/// The size the diagram is drawn at: its own size times the zoom.
+		/// </summary>
 		public Size DiagramSize
 		{
-			get { return diagram.Size; }
+			get { return scrollPanel.AutoScrollMinSize; }
 		}
 
 		public void ZoomIn()
@@ -118,15 +120,24 @@ namespace RaltaLia.Instruments.CydeRex
 
 		private void UpdateDiagram(CydeRexSettings settings)
 		{
-			diagram.Image = DiagramImage(settings, false);
+			diagram = DiagramImage(settings, false);
 			UpdateDiagramSize();
 		}
 
 		private void UpdateDiagramSize()
 		{
-			if (diagram.Image != null)
+			if (diagram != null)
 			{
-				diagram.Size = new Size((int)(diagram.Image.Width * zoom), (int)(diagram.Image.Height * zoom));
+				scrollPanel.AutoScrollMinSize = new Size((int)(diagram.Width * zoom), (int)(diagram.Height * zoom));
+				scrollPanel.Invalidate();
+			}
+		}
+
+		private void OnPaintDiagram(object sender, PaintEventArgs e)
+		{
+			if (diagram != null)
+			{
+				e.Graphics.DrawImage(diagram, new Rectangle(scrollPanel.AutoScrollPosition, scrollPanel.AutoScrollMinSize));
 			}
 		}
 	}

@@ -924,10 +924,11 @@ namespace RaltaLia.Instruments.CydeRex
             Win32.SetActiveWindow(pWndParent.ToInt32());
             Win32.SetFocus(((System.IntPtr)((LVApp)CydeRex.GetApp()).GetWndParent()).ToInt32());
 
-            // A Stop is written and all settings are pushed before ClosePmsm, so the bench is
-            // stopped before the module is closed.
+            // A Stop is written, all settings are pushed and the refresh ends before ClosePmsm,
+            // so the bench is stopped before the module is closed.
             settings["StartStop"].Value = StartStopStatus.Stop;
             settings.WriteAllSettings();
+            timerRefresh.Stop();
             moduleEms.ClosePmsm();
         }
 

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace RaltaLia.Instruments.CydeRex
 {
 	/// <summary>
-	/// A form that shows one picture, chosen again each time it is shown. Closing it hides it,
-	/// so the module form keeps it.
+	/// A form of the module form that shows one picture, chosen again each time it is shown.
+	/// Closing it hides it, so the module form keeps it; it closes with the module form.
 	/// </summary>
 	public abstract class CydeRexPictureForm : Form
 	{
@@ -20,6 +20,7 @@ namespace RaltaLia.Instruments.CydeRex
 			ClientSize = new Size(640, 480);
 			ShowInTaskbar = false;
 			Icon = Properties.Resources.CydeRex;
+			Owner = CydeRex.GetApp().MainForm;
 		}
 
 		/// <summary>

@@ -63,10 +63,15 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty }));
         }
 
-        /// <summary>Chooses the menu item with that command id (what a click or shortcut does).</summary>
+        /// <summary>Opens the item's menu and chooses the item with that command id.</summary>
         public void Menu(string id)
         {
-            Ui(() => Items(Form.Menu.MenuItems).First(i => ((RaltaLia.Windows.Forms.LVModuleMenu)Form.Menu).IdProvider.GetId(i) == id).PerformClick());
+            Ui(() =>
+            {
+                MenuItem item = Items(Form.Menu.MenuItems).First(i => ((RaltaLia.Windows.Forms.LVModuleMenu)Form.Menu).IdProvider.GetId(i) == id);
+                typeof(MenuItem).GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item.Parent, new object[] { EventArgs.Empty });
+                item.PerformClick();
+            });
         }
 
         private static System.Collections.Generic.IEnumerable<MenuItem> Items(Menu.MenuItemCollection items)
@@ -75,15 +80,15 @@ namespace RaltaLia.Instruments.CydeRex.Tests
         }
 
         /// <summary>
-        /// Waits for a message box, presses the button and waits until the code that showed
-        /// it has gone on; returns the box's caption and message.
+        /// Waits for a message box, presses the button of the top one and waits until the code
+        /// that showed it has gone on; returns the box's caption and message.
         /// </summary>
         public string AnswerMessageBox(string button, int timeoutMs = 10000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < end)
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                Form box = Ui(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox")));
                 if (box != null)
                 {
                     string text = (string)box.Invoke((Func<string>)(() =>
@@ -92,8 +97,10 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                         All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
                         return shown;
                     }));
-                    while (Application.OpenForms.Cast<Form>().Contains(box))
+                    while (Ui(() => Application.OpenForms.Cast<Form>().Contains(box)) && DateTime.Now < end)
                         Thread.Sleep(20);
+                    // The modal loop may still take a message before the prompt's code goes on.
+                    Thread.Sleep(200);
                     Ui(() => { });
                     return text;
                 }
