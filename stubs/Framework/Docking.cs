@@ -95,17 +95,24 @@ namespace WeifenLuo.WinFormsUI.Docking
             }
         }
 
-        /// <summary>The first content fills the pane; later ones take a part at its bottom.</summary>
+        /// <summary>
+        /// The first content fills the pane; later ones stack at its bottom, each taking the
+        /// given part of the pane (an equal share when docked by state).
+        /// </summary>
         internal void Add(DockContent content, double proportion)
         {
-            content.Dock = Controls.Count == 0 || DockState == DockState.Document ? DockStyle.Fill : DockStyle.Bottom;
-            if (content.Dock == DockStyle.Bottom)
-                content.Height = (int)(Height * proportion);
+            bool fill = Controls.Count == 0 || DockState == DockState.Document;
+            content.Dock = fill ? DockStyle.Fill : DockStyle.Bottom;
             Controls.Add(content);
-            if (content.Dock == DockStyle.Fill)
+            if (fill)
                 content.SendToBack();
             else
+            {
                 content.BringToFront();
+                foreach (Control c in Controls)
+                    if (c.Dock == DockStyle.Bottom)
+                        c.Height = (int)(Height * Math.Min(proportion, 1.0 / Controls.Count));
+            }
         }
     }
 
@@ -152,7 +159,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         public void Show(DockPanel panel, DockState state)
         {
-            DockInto(panel.GetPane(state), 1.0);
+            DockInto(panel.GetPane(state), 0.5);
         }
 
         public void Show(DockPane pane, DockAlignment alignment, double proportion)

@@ -44,5 +44,36 @@ namespace RaltaLia.Windows.Forms
                 }
             }
         }
+    
+        /// <summary>
+        /// Reloads the rows and selects again the row that was selected (Mono's grid keeps the
+        /// old row otherwise and stops taking clicks after a drop-down edit).
+        /// </summary>
+        public override void Refresh()
+        {
+            string selected = SelectedGridItem == null || SelectedGridItem.PropertyDescriptor == null ? null : SelectedGridItem.PropertyDescriptor.Name;
+            base.Refresh();
+            GridItem root = SelectedGridItem;
+            while (root != null && root.Parent != null)
+                root = root.Parent;
+            GridItem row = Find(root, selected);
+            if (row != null)
+                SelectedGridItem = row;
+        }
+
+        private static GridItem Find(GridItem item, string name)
+        {
+            if (item == null || name == null)
+                return null;
+            if (item.PropertyDescriptor != null && item.PropertyDescriptor.Name == name)
+                return item;
+            foreach (GridItem child in item.GridItems)
+            {
+                GridItem found = Find(child, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
     }
 }
