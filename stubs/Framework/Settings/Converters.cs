@@ -119,10 +119,10 @@ namespace RaltaLia.Settings
     }
 
     /// <summary>
-    /// Integer converter for the grid: shows the value with the Validation format, and refuses
-    /// typed text that is not an integer or lies outside the modifier's Bottom and Up.
+    /// Numeric converter for the grid: shows the value with the Validation format, and refuses
+    /// typed text that is not a number of its type or lies outside the modifier's Bottom and Up.
     /// </summary>
-    public class IntTypeConverter : TypeConverter, IStepConverter, ISettingConverter
+    public abstract class NumericTypeConverter<T> : TypeConverter, IStepConverter, ISettingConverter where T : struct, IFormattable
     {
         private SettingModifier modifier;
 
@@ -131,6 +131,12 @@ namespace RaltaLia.Settings
             get { return modifier; }
             set { modifier = value; }
         }
+
+        /// <summary>Parses text of this number type.</summary>
+        protected abstract bool TryParse(string text, CultureInfo culture, out T result);
+
+        /// <summary>A stepped value as this number type.</summary>
+        protected abstract T FromDouble(double value);
 
         /// <summary>Converts from string.</summary>
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
@@ -146,75 +152,21 @@ namespace RaltaLia.Settings
             {
                 return base.ConvertFrom(context, culture, value);
             }
-            int result;
-            if (!int.TryParse(text.Trim(), NumberStyles.Integer | NumberStyles.AllowThousands, culture ?? CultureInfo.CurrentCulture, out result))
+            T result;
+            if (!TryParse(text.Trim(), culture ?? CultureInfo.CurrentCulture, out result))
             {
-                throw new ArgumentException("'" + text + "' is not a whole number.");
+                throw new ArgumentException("'" + text + "' is not a valid " + typeof(T).Name + ".");
             }
-            NumericSetting.CheckRange(modifier, result, text);
+            NumericSetting.CheckRange(modifier, Convert.ToDouble(result, CultureInfo.InvariantCulture), text);
             return result;
         }
 
-        /// <summary>Formats an int with the Validation format.</summary>
+        /// <summary>Formats the value with the Validation format.</summary>
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
-            if (destinationType == typeof(string) && value is int)
+            if (destinationType == typeof(string) && value is T)
             {
-                return ((int)value).ToString(modifier != null ? modifier.Format : null, culture ?? CultureInfo.CurrentCulture);
-            }
-            return base.ConvertTo(context, culture, value, destinationType);
-        }
-
-        /// <summary>Steps the value, rounded to an int, within the limits.</summary>
-        public void MouseWheel(int delta, int x, int y, bool modifierDown, SettingModifier modifier)
-        {
-            NumericSetting.Step(modifier, delta, modifierDown, v => (int)Math.Round(v));
-        }
-    }
-
-    /// <summary>
-    /// Float converter for the grid: shows the value with the Validation format, and refuses
-    /// typed text that is not a number or lies outside the modifier's Bottom and Up.
-    /// </summary>
-    public class FloatTypeConverter : TypeConverter, IStepConverter, ISettingConverter
-    {
-        private SettingModifier modifier;
-
-        SettingModifier ISettingConverter.Modifier
-        {
-            get { return modifier; }
-            set { modifier = value; }
-        }
-
-        /// <summary>Converts from string.</summary>
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-        }
-
-        /// <summary>Parses the text (in culture, else the current culture) and checks the limits.</summary>
-        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-        {
-            string text = value as string;
-            if (text == null)
-            {
-                return base.ConvertFrom(context, culture, value);
-            }
-            float result;
-            if (!float.TryParse(text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, culture ?? CultureInfo.CurrentCulture, out result))
-            {
-                throw new ArgumentException("'" + text + "' is not a number.");
-            }
-            NumericSetting.CheckRange(modifier, result, text);
-            return result;
-        }
-
-        /// <summary>Formats a float with the Validation format.</summary>
-        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
-        {
-            if (destinationType == typeof(string) && value is float)
-            {
-                return ((float)value).ToString(modifier != null ? modifier.Format : null, culture ?? CultureInfo.CurrentCulture);
+                return ((T)value).ToString(modifier != null ? modifier.Format : null, culture ?? CultureInfo.CurrentCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
@@ -222,7 +174,35 @@ namespace RaltaLia.Settings
         /// <summary>Steps the value within the limits.</summary>
         public void MouseWheel(int delta, int x, int y, bool modifierDown, SettingModifier modifier)
         {
-            NumericSetting.Step(modifier, delta, modifierDown, v => (float)v);
+            NumericSetting.Step(modifier, delta, modifierDown, v => FromDouble(v));
+        }
+    }
+
+    /// <summary>Integer converter for the grid; stepped values are rounded.</summary>
+    public class IntTypeConverter : NumericTypeConverter<int>
+    {
+        protected override bool TryParse(string text, CultureInfo culture, out int result)
+        {
+            return int.TryParse(text, NumberStyles.Integer | NumberStyles.AllowThousands, culture, out result);
+        }
+
+        protected override int FromDouble(double value)
+        {
+            return (int)Math.Round(value);
+        }
+    }
+
+    /// <summary>Float converter for the grid.</summary>
+    public class FloatTypeConverter : NumericTypeConverter<float>
+    {
+        protected override bool TryParse(string text, CultureInfo culture, out float result)
+        {
+            return float.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, culture, out result);
+        }
+
+        protected override float FromDouble(double value)
+        {
+            return (float)value;
         }
     }
 
