@@ -43,6 +43,13 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             bench.Ui(() => { });
         }
 
+        /// <summary>Sets a setting as Bench.Set does, but fails instead of waiting for ever when the change shows a box.</summary>
+        public static void SetNoBox(this Bench bench, string name, object value)
+        {
+            bench.Post(name, value);
+            Xunit.Assert.True(bench.NoMessageBox(), "a message box came when " + name + " was set");
+        }
+
         /// <summary>True when no message box is open; an open one is closed so the test ends cleanly.</summary>
         public static bool NoMessageBox(this Bench bench)
         {

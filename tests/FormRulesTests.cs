@@ -37,7 +37,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Assert.True(On());
                 StartThenStop(true, true);
 
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 Assert.True(bench.WaitFor(() => cont.Checked));
                 StartThenStop(true, true);
 
@@ -67,7 +67,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Assert.False(MenusOn());
                 Assert.False(bench.Host.Dual.Written.ContainsKey("SetPwmRectifierDCBusVoltage"));
 
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 Assert.False(Hidden());
                 Assert.True(MenusOn());
                 foreach (string write in new[] { "ReactiveCurrentCommand", "PhaseAdjuster", "ActiveCurrentKp", "ActiveCurrentKi", "ReactiveCurrentKp", "ReactiveCurrentKi", "DCBusVoltage", "ControllerKp", "ControllerKi", "Power" })
@@ -140,7 +140,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Assert.Equal("", Text("SerialNumber2"));
                 Assert.Equal("", Text("ConnectState2"));
 
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 Assert.True(bench.WaitFor(() => Label("SerialNumber2").Text == Strings.SerialNumberPrefix2 + "9063-000456"));
                 Assert.Equal(Strings.StateConnected, Text("ConnectState2"));
 

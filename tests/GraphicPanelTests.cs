@@ -42,7 +42,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Assert.Equal(80f, bench.Get<float>("Frequency"));
                 Assert.Equal(80f, bench.Host.Main.Get<float>("SetPmsmFrequency"));
 
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 Assert.False(Shown());
                 bench.Set("MPPTracker", MPPTrackerEnum.Manual);
                 Assert.True(Shown());
@@ -79,7 +79,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Assert.Equal(40 / Math.Sqrt(2), shown[1], 3);
                 Assert.Equal(-40 / Math.Sqrt(2), shown[2], 3);
 
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 double bus = bench.Ui(() =>
                 {
                     panel.SetMeterData(new float[] { 9000, 0, 0, 0 }, true);
@@ -139,7 +139,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 bench.Set("StartStop", StartStopStatus.Stop);
 
                 Assert.False(bench.Ui(() => panel.ButtonStartStopPwm.Visible));
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 Assert.True(bench.WaitFor(() => panel.ButtonStartStopPwm.Visible && panel.ButtonStartStopPwm.Enabled));
                 CydeRexPwmRectifierSettings rectifier = bench.Form.SettingsPwmRectifier;
                 bench.Click(panel.ButtonStartStopPwm);

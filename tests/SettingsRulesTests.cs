@@ -36,7 +36,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
 
                 // Mppt hides the speed command while tracking, whatever the command input.
                 string[] mppt = { "FluxKi", "FluxKp", "MPPTracker", "PMSMId", "PMSMIq", "PhaseSequence", "PmsmType", "SpeedCommand", "SpeedKi", "SpeedKp", "StartStop", "SwitchingFrequency", "TorqueKi", "TorqueKp" };
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 bench.AssertRows(mppt.Where(n => n != "SpeedCommand"));
                 bench.Set("MPPTracker", MPPTrackerEnum.Manual);
                 bench.AssertRows(mppt);
@@ -78,7 +78,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 bench.Set("ControlMode", ControlModeEnum.Foc);
                 Assert.Equal(new object[] { PhaseSequenceEnum.Forward, PhaseSequenceEnum.Reverse, PhaseSequenceEnum.Bypass }, Allowed("PhaseSequence"));
 
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 Assert.Equal(new object[] { PhaseSequenceEnum.Forward, PhaseSequenceEnum.Reverse, PhaseSequenceEnum.Bypass }, Allowed("PhaseSequence"));
             }
         }
@@ -111,7 +111,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Assert.Equal(Strings.FctPmsmSpeedControl, Category("DecRampPmsm"));
                 Assert.All(Qs, q => Assert.Equal(Strings.FctPmsmPwmInverter, Category(q)));
 
-                bench.Set("PmsmType", FunctionType.Mppt);
+                bench.SetNoBox("PmsmType", FunctionType.Mppt);
                 Assert.All(Qs, q => Assert.Equal(Strings.FctPmsgPwmInverter, Category(q)));
                 Assert.All(new[] { "SpeedCommand", "SpeedKp", "SpeedKi" }, n => Assert.Equal(Strings.FctPmsgSpeedControl, Category(n)));
                 Assert.All(foc, n => Assert.Equal(Strings.FctPmsgFieldOrientedControl, Category(n)));
@@ -234,17 +234,27 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             };
             using (Bench bench = new Bench())
             {
-                foreach (var step in steps)
+                try
                 {
-                    bench.Post(step.top ? top : bottom, step.value);
-                    if (step.box)
-                        Assert.Contains(Strings.MessageQOff, bench.AnswerMessageBox("OK"));
-                    else
-                        Assert.True(bench.NoMessageBox(), "no box when " + (step.top ? top : bottom) + " goes " + step.value);
-                    Assert.Equal(step.topAfter, bench.Get<QState>(top));
-                    Assert.Equal(step.bottomAfter, bench.Get<QState>(bottom));
-                    Assert.Equal(step.topAfter, bench.Host.Main.Get<QState>(topOutput));
-                    Assert.Equal(step.bottomAfter, bench.Host.Main.Get<QState>(bottomOutput));
+                    foreach (var step in steps)
+                    {
+                        bench.Post(step.top ? top : bottom, step.value);
+                        if (step.box)
+                            Assert.Contains(Strings.MessageQOff, bench.AnswerMessageBox("OK"));
+                        else
+                            Assert.True(bench.NoMessageBox(), "no box when " + (step.top ? top : bottom) + " goes " + step.value);
+                        Assert.Equal(step.topAfter, bench.Get<QState>(top));
+                        Assert.Equal(step.bottomAfter, bench.Get<QState>(bottom));
+                        Assert.Equal(step.topAfter, bench.Host.Main.Get<QState>(topOutput));
+                        Assert.Equal(step.bottomAfter, bench.Host.Main.Get<QState>(bottomOutput));
+                    }
+                }
+                finally
+                {
+                    // A leg left half on would raise a box when the bench closes.
+                    bench.Post(top, QState.Off);
+                    bench.Post(bottom, QState.Off);
+                    bench.NoMessageBox();
                 }
             }
         }
