@@ -9,7 +9,8 @@ namespace RaltaLia.Instruments.CydeRex
 {
 	/// <summary>
 	/// Document panel of the SCADA view: the PMSG and turbine picture with the readings of the
-	/// drive, of the PMSG and of the 8960 turbine. The readings may arrive from any thread.
+	/// drive, of the PMSG and of the 8960 turbine. The readings may arrive from any thread, even
+	/// before the panel was first shown; they are set on the module form's thread.
 	/// </summary>
 	public class CydeRexScadaPanel : WeifenLuo.WinFormsUI.Docking.DockContent
 	{
@@ -42,10 +43,23 @@ namespace RaltaLia.Instruments.CydeRex
 		public string DCBusText { get { return dcBusLabel.Text; } }
 		public string TurbineText { get { return turbineLabel.Text; } }
 
+		private static void ShowText(Label label, string text)
+		{
+			Form form = CydeRex.GetApp().MainForm;
+			if (form.InvokeRequired)
+			{
+				form.BeginInvoke((MethodInvoker)(() => label.Text = text));
+			}
+			else
+			{
+				label.Text = text;
+			}
+		}
+
 		public void SetModule8960Index(int index)
 		{
 			IEmsDaiController controller = (IEmsDaiController)CydeRex.GetApp().Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), index);
-			module8960Label.SetText(controller == null ? "" : Strings.SerialNumberPrefix + " " + controller.GetModuleSerialNumber());
+			ShowText(module8960Label, controller == null ? "" : Strings.SerialNumberPrefix + " " + controller.GetModuleSerialNumber());
 		}
 
 		/// <summary>
@@ -53,8 +67,8 @@ namespace RaltaLia.Instruments.CydeRex
 		/// </summary>
 		public void SetMeterData(float[] data)
 		{
-			speedLabel.SetText(string.Format("n = {0:0} r/min", data[1] - 6000));
-			currentsLabel.SetText(string.Format("I = {0:0.00} A, {1:0.00} A", (data[2] / 65535.0f * 80.0f - 40.0f) / Math.Sqrt(2), (data[3] / 65535.0f * 80.0f - 40.0f) / Math.Sqrt(2)));
+			ShowText(speedLabel, string.Format("n = {0:0} r/min", data[1] - 6000));
+			ShowText(currentsLabel, string.Format("I = {0:0.00} A, {1:0.00} A", (data[2] / 65535.0f * 80.0f - 40.0f) / Math.Sqrt(2), (data[3] / 65535.0f * 80.0f - 40.0f) / Math.Sqrt(2)));
 		}
 
 		/// <summary>
@@ -62,7 +76,7 @@ namespace RaltaLia.Instruments.CydeRex
 		/// </summary>
 		public void SetMeterDataScada(float[] data)
 		{
-			dcBusLabel.SetText(Strings.DCBusVoltage + string.Format(" {0:0} V", (data[0] - 8000) / 10));
+			ShowText(dcBusLabel, Strings.DCBusVoltage + string.Format(" {0:0} V", (data[0] - 8000) / 10));
 		}
 
 		/// <summary>
@@ -70,7 +84,7 @@ namespace RaltaLia.Instruments.CydeRex
 		/// </summary>
 		public void SetMeter8960DataScada(float[] data)
 		{
-			turbineLabel.SetText(string.Format("Turbine: {0}, vane speed {1:0.0}", data[0] != 0 ? "running" : "stopped", data[1]));
+			ShowText(turbineLabel, string.Format("Turbine: {0}, vane speed {1:0.0}", data[0] != 0 ? "running" : "stopped", data[1]));
 		}
 	}
 }
