@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using RaltaLia.Windows.Forms;
 using RaltaLia.LVDacEms.LVEmsCommon;
 using RaltaLia.Instruments.CydeRex.Resources.Translation;
 
@@ -16,11 +15,11 @@ namespace RaltaLia.Instruments.CydeRex
 	{
 		private readonly PictureBox picture = new PictureBox();
 		private readonly FlowLayoutPanel readings = new FlowLayoutPanel();
-		private readonly LVLabel speedLabel = new LVLabel();
-		private readonly LVLabel currentsLabel = new LVLabel();
-		private readonly LVLabel dcBusLabel = new LVLabel();
-		private readonly LVLabel turbineLabel = new LVLabel();
-		private readonly LVLabel module8960Label = new LVLabel();
+		private readonly Label speedLabel = new Label();
+		private readonly Label currentsLabel = new Label();
+		private readonly Label dcBusLabel = new Label();
+		private readonly Label turbineLabel = new Label();
+		private readonly Label module8960Label = new Label();
 
 		public CydeRexScadaPanel()
 		{
@@ -29,7 +28,7 @@ namespace RaltaLia.Instruments.CydeRex
 			picture.Image = Images.PMSM_Scada_Pmsg;
 			readings.Dock = DockStyle.Top;
 			readings.AutoSize = true;
-			foreach (LVLabel label in new LVLabel[] { speedLabel, currentsLabel, dcBusLabel, turbineLabel, module8960Label })
+			foreach (Label label in new Label[] { speedLabel, currentsLabel, dcBusLabel, turbineLabel, module8960Label })
 			{
 				label.AutoSize = true;
 				readings.Controls.Add(label);

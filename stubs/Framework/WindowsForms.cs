@@ -143,13 +143,9 @@ namespace RaltaLia.Windows.Forms
     /// <summary>Sets properties and refreshes controls on the thread that owns them.</summary>
     public static class LVThreadSafe
     {
-        /// <summary>
-        /// Refreshes the control once the messages before it are done (a grid is not refreshed
-        /// in the middle of its own edit).
-        /// </summary>
         public static void Refresh(Control control)
         {
-            if (control.IsHandleCreated)
+            if (control.InvokeRequired)
                 control.BeginInvoke((MethodInvoker)control.Refresh);
             else
                 control.Refresh();
