@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using RaltaLia.Instruments.CydeRex.Resources.Translation;
 using RaltaLia.LVDacEms.LVEmsCommon;
 using RaltaLia.Settings;
 using RaltaLia.Windows.GuiComponents;
@@ -78,7 +79,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
         {
             using (Bench bench = new Bench())
             {
-                Assert.Equal("LVDAC-EV AC/DC Drive", bench.Ui(() => bench.Form.Text));
+                Assert.Equal(Strings.LKEY_102, bench.Ui(() => bench.Form.Text));
                 Assert.Equal("Phase sequence", bench.Ui(() => TypeDescriptor.GetProperties(bench.Settings)["PhaseSequence"].DisplayName));
                 Assert.NotNull(bench.Ui(() => bench.Form.DiagramPanel.Diagram));
             }
