@@ -188,7 +188,7 @@ namespace RaltaLia.Instruments.CydeRex
         }
         protected override void InitMode()
         {
-            base.AddMode(Strings.ModeDC, new MeterUnitsVoltage(), true);
+            base.AddMode(Strings.ModeAC, new MeterUnitsVoltage(), true);
         }
     }
 

@@ -64,6 +64,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             Assert.Equal(new[] { Tuple.Create(Strings.ModeAC, "A"), Tuple.Create(Strings.ModeDC, "A") }, Modes(new CydeRexCurrentFunction(CurrentModeSel.ACAndDC)));
             Assert.Equal(new[] { Tuple.Create(Strings.ModeAC, "A") }, Modes(new CydeRexCurrentFunction(CurrentModeSel.AC)));
             Assert.Equal(new[] { Tuple.Create(Strings.ModeDC, "A") }, Modes(new CydeRexCurrentFunction(CurrentModeSel.DC)));
+            Assert.Equal(new[] { Tuple.Create(Strings.ModeAC, "V") }, Modes(new CydeRexVoltageFunction(VoltageModeSel.AC)));
             Assert.Equal(new[] { Tuple.Create(Strings.ModeDC, "V") }, Modes(new CydeRexVoltageFunction(VoltageModeSel.DC)));
             Assert.Equal(new[] { Tuple.Create(Strings.ModeNone, "r/min") }, Modes(new CydeRexSpeedFunction()));
             Assert.Equal(new[] { Tuple.Create("", "°") }, Modes(new CydeRexLagFunction()));
