@@ -318,6 +318,10 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 bool Requested() { lock (bench.Host.Notifications) return bench.Host.Notifications.Contains("RangeUpdateNeeded"); }
 
                 bench.Set("PmsmType", FunctionType.Pmsg);
+                // The check and its prompt run on the form's thread, which owns the controls.
+                System.Windows.Forms.Form box = null;
+                Assert.True(bench.WaitFor(() => (box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox"))) != null));
+                Assert.False(bench.Ui(() => box.InvokeRequired));
                 Assert.Contains(Strings.WarningEncoder2048, bench.AnswerMessageBox("No"));
                 Assert.True(Locked());
                 Thread.Sleep(1500);
