@@ -296,6 +296,9 @@ namespace RaltaLia.Instruments.CydeRex
                 pmsmForm.BeginInvoke(new ElapsedEventHandler(OnTimerRange), source, e);
                 return;
             }
+            // A tick queued before StopTimerRange must not restart the timer below.
+            if (!rangeTimer.Enabled)
+                return;
             IEmsDaiController daiController = (IEmsDaiController)fApp.Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
             rangeTimer.Stop();

@@ -1877,6 +1877,10 @@ namespace RaltaLia.Instruments.CydeRex
                 fApp.MainForm.BeginInvoke(new ElapsedEventHandler(OnTimerRange), source, e);
                 return;
             }
+            // A tick queued before the timer was stopped (a function without range checks) must not
+            // restart it below.
+            if (!rangeTimer.Enabled)
+                return;
             RaltaLia.LVModule pmsmModule = CydeRex.GetApp().Module;
 
             CydeRexModuleForm pmsmForm = (CydeRexModuleForm)pmsmModule.ModuleForm;
@@ -1890,8 +1894,7 @@ namespace RaltaLia.Instruments.CydeRex
             // The timer is stopped so a modal prompt below does not let ticks pile up.
             rangeTimer.Stop();
 
-            // The pool thread does not carry the UI culture, so it is set so that the message
-            // strings are localized.
+            // The UI culture is set so that the message strings are localized.
             Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(LVLanguage.GetLanguage());
             
             LVEmsGlobal.InputRangeI rangeI1 = daiController.GetInputRangeSettingI(0);
