@@ -52,9 +52,11 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             bench.Set("StartStop", StartStopStatus.Start);
             Assert.True(bench.Host.Main.Get<bool>("SetPmsmPower"));
             Assert.True(bench.Host.Main.Opened);
+            bench.Ui(() => bench.Form.ShowScada());
             bench.Host.Main.Written.Clear();
             bench.Menu("File.Close");
             Assert.True(bench.Form.IsDisposed);
+            Assert.False(bench.Form.Field<System.Timers.Timer>("timerRefresh").Enabled);
             Assert.False(bench.Host.Main.Get<bool>("SetPmsmPower"));
             Assert.True(bench.Host.Main.Written.ContainsKey("SetPmsmSpeedKp"));
             Assert.False(bench.Host.Main.Opened);
