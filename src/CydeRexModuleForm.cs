@@ -107,7 +107,7 @@ namespace RaltaLia.Instruments.CydeRex
         /// <summary>
         /// Represents the DockState of the CydeRex pwm settings panel.
         /// </summary>
-        private DockState settingsPwmRectifierDockState = DockState.DockRight;
+        private DockState settingsPwmRectifierDockState = DockState.Hidden;
 
         /// <summary>
         /// Represents the view of the CydeRex scada.
