@@ -88,7 +88,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < end)
             {
-                Form box = Ui(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox")));
+                Form box = Ui(() => TopMessageBox());
                 if (box != null)
                 {
                     string text = (string)box.Invoke((Func<string>)(() =>
@@ -107,6 +107,12 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 Thread.Sleep(50);
             }
             throw new TimeoutException("no message box");
+        }
+
+        /// <summary>The top open message box, or null; called on the UI thread.</summary>
+        public static Form TopMessageBox()
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox"));
         }
 
         private static System.Collections.Generic.IEnumerable<Control> All(Control c)

@@ -53,7 +53,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
         /// <summary>True when no message box is open; an open one is closed so the test ends cleanly.</summary>
         public static bool NoMessageBox(this Bench bench)
         {
-            Form box = bench.Ui(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox")));
+            Form box = bench.Ui(() => Bench.TopMessageBox());
             if (box == null)
                 return true;
             box.Invoke((Action)box.Close);

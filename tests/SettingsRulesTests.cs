@@ -320,7 +320,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                 bench.Set("PmsmType", FunctionType.Pmsg);
                 // The check and its prompt run on the form's thread, which owns the controls.
                 System.Windows.Forms.Form box = null;
-                Assert.True(bench.WaitFor(() => (box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox"))) != null));
+                Assert.True(bench.WaitFor(() => (box = Bench.TopMessageBox()) != null));
                 Assert.False(bench.Ui(() => box.InvokeRequired));
                 Assert.Contains(Strings.WarningEncoder2048, bench.AnswerMessageBox("No"));
                 Assert.True(Locked());
