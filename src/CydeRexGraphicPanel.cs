@@ -219,12 +219,12 @@ namespace RaltaLia.Instruments.CydeRex
                         // The encoder check above runs before the scaling, so a fault both stops
                         // the drive and still refreshes the meters with this sample. Example: raw
                         // 7500 shows as 1500, and raw 6000 shows as 0.
-                        meter1Data[0] = (float)data[1] - 6000;
+                        meter1Data[0] = data[1] - 6000;
                         // Maps a 16-bit raw value onto -40..+40 and then divides by the square
                         // root of two. Example: raw 65535 gives 40 / 1.414, about 28.28, raw
                         // 32767.5 gives 0, and raw 0 gives about -28.28.
-                        meter2Data[0] = ((float)data[2] / 65535.0f * 80.0f - 40.0f) / (float)Math.Sqrt(2);
-                        meter3Data[0] = ((float)data[3] / 65535.0f * 80.0f - 40.0f) / (float)Math.Sqrt(2);
+                        meter2Data[0] = (data[2] / 65535.0f * 80.0f - 40.0f) / (float)Math.Sqrt(2);
+                        meter3Data[0] = (data[3] / 65535.0f * 80.0f - 40.0f) / (float)Math.Sqrt(2);
 
                         DisplayMeter1();
                         DisplayMeter2();
@@ -238,7 +238,7 @@ namespace RaltaLia.Instruments.CydeRex
                         // Mppt readings arrive in data[0] with an offset of 8000 and a scale of
                         // one tenth. Example: raw 9000 displays as 100. Only calls with pmsg set
                         // update the meter.
-                        meter1Data[0] = ((float)data[0] - 8000) / 10;
+                        meter1Data[0] = (data[0] - 8000) / 10;
                         DisplayMeter1();
                     }
                     break;
@@ -301,7 +301,7 @@ namespace RaltaLia.Instruments.CydeRex
                 case LVEmsPmsm.FunctionType.Pmsm:
                     if ((LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value == LVEmsPmsm.ControlModeEnum.VfOpenLoop)
                     {
-                        firstKnobButton.SetValueNoEvent((int)(int)moduleForm.SettingsPmsm["DutyCycle"].Value);
+                        firstKnobButton.SetValueNoEvent((int)moduleForm.SettingsPmsm["DutyCycle"].Value);
 
                         firstKnobGrpBox.SetPropertyFromResKey(stringsType, "LKEY_105", "Text");
                         firstKnobGrpBox.Show();
@@ -328,7 +328,7 @@ namespace RaltaLia.Instruments.CydeRex
 
                         firstKnobButton.MaxText = firstKnobButton.MaxValue.ToString();
                         firstKnobButton.MinText = firstKnobButton.MinValue.ToString();
-                        firstKnobButton.SetValueNoEvent((int)(int)moduleForm.SettingsPmsm["SpeedCommand"].Value);
+                        firstKnobButton.SetValueNoEvent((int)moduleForm.SettingsPmsm["SpeedCommand"].Value);
 
                         firstKnobGrpBox.SetPropertyFromResKey(stringsType, "SpeedCommand", "Text");
                         firstKnobGrpBox.Show();
@@ -343,7 +343,7 @@ namespace RaltaLia.Instruments.CydeRex
 
                         firstKnobButton.MaxText = firstKnobButton.MaxValue.ToString();
                         firstKnobButton.MinText = firstKnobButton.MinValue.ToString();
-                        firstKnobButton.SetValueNoEvent((int)(int)moduleForm.SettingsPmsm["SpeedCommand"].Value);
+                        firstKnobButton.SetValueNoEvent((int)moduleForm.SettingsPmsm["SpeedCommand"].Value);
 
                         firstKnobGrpBox.SetPropertyFromResKey(stringsType, "SpeedCommand", "Text");
                         firstKnobGrpBox.Show();
@@ -419,7 +419,7 @@ namespace RaltaLia.Instruments.CydeRex
         /// </summary>
         private void OnLoad(object sender, EventArgs e)
         {
-            moduleForm = (CydeRexModuleForm)((CydeRex)CydeRex.GetApp()).MainForm;
+            moduleForm = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
             secondKnobButton.SetValueNoEvent((int)moduleForm.SettingsPmsm["SwitchingFrequency"].Value);
             // Seeds the knobs before the handlers are attached, so these initial values do not
             // trigger OnSettingsChanged.
@@ -529,7 +529,7 @@ namespace RaltaLia.Instruments.CydeRex
         /// </summary>
         private void OnSettingsChanged(Object obj, SettingEventArgs args)
         {
-            CydeRex module = (CydeRex)CydeRex.GetApp(typeof(CydeRex));
+            CydeRex module = CydeRex.GetApp();
 
             if (obj.GetType() == typeof(CydeRexSettings))
             {
@@ -587,7 +587,7 @@ namespace RaltaLia.Instruments.CydeRex
             // checkbox is cleared again right away, while continuous refresh keeps its checked
             // state.
             moduleForm.OnMeterToolbarButton((string)((CheckBox)sender).Tag);
-            ((CheckBox)refreshButton).Checked = false;
+            refreshButton.Checked = false;
         }
 
         private void OnContRefreshClick(object sender, EventArgs e)

@@ -38,15 +38,15 @@ namespace RaltaLia.Instruments.CydeRex
         {
             // Location and Size are control properties, so they may only be set on the thread that
             // owns the main form.
-            if (((CydeRexModuleForm)((LVApp)CydeRex.GetApp()).MainForm).InvokeRequired)
+            if (((CydeRexModuleForm)CydeRex.GetApp().MainForm).InvokeRequired)
             {
-                ((CydeRexModuleForm)((LVApp)CydeRex.GetApp()).MainForm).BeginInvoke((MethodInvoker_AssignValuesToSettings)this.AssignValuesToSettings, new object[] { settings, settingsPwmRectifier, pmsmDeserialize });
+                ((CydeRexModuleForm)CydeRex.GetApp().MainForm).BeginInvoke((MethodInvoker_AssignValuesToSettings)this.AssignValuesToSettings, new object[] { settings, settingsPwmRectifier, pmsmDeserialize });
                 // BeginInvoke is asynchronous; without this return the body would also run on the
                 // calling thread, off the UI thread.
                 return;
             }
 
-            CydeRexModuleForm CydeRexModuleForm = (CydeRexModuleForm)((LVApp)CydeRex.GetApp()).MainForm;
+            CydeRexModuleForm CydeRexModuleForm = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
 
             // The window placement is restored before the settings so it does not wait on the
             // settings lock.
@@ -122,7 +122,7 @@ namespace RaltaLia.Instruments.CydeRex
         {
             // The form is read here without an InvokeRequired check, so this method is meant to
             // run on the UI thread.
-            CydeRexModuleForm CydeRexModuleForm = (CydeRexModuleForm)((LVApp)CydeRex.GetApp()).MainForm;
+            CydeRexModuleForm CydeRexModuleForm = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
 
             pmsmSerialize.PmsmType = (int)settings["PmsmType"].Value;
             pmsmSerialize.ControlMode = (int)settings["ControlMode"].Value;

@@ -321,7 +321,7 @@ namespace RaltaLia.Instruments.CydeRex
                 {
                     fctChanged = false;
                     String message = Strings.WarningRangeE4HI3HI4H + "\n\n" + Strings.RangeChangingOption;
-                    if (MessageBox.Show((IWin32Window)pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show(pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         fApp.SendRangeUpdateNeeded(LVEmsGlobal.RangeSelection.Module4, this.module9063Index);
                     }

@@ -983,7 +983,7 @@ namespace RaltaLia.Instruments.CydeRex
 
             // Mppt is refused when PMSG is not enabled. Resetting to RefPmsm re-enters this
             // handler and sends RefPmsm, and the return skips sending Mppt.
-            if ((args.Setting.PropertyName == "PmsmType") && ((int)this["PmsmType"].Value == (int)LVEmsPmsm.FunctionType.Mppt)
+            if ((args.Setting.PropertyName == "PmsmType") && ((LVEmsPmsm.FunctionType)this["PmsmType"].Value == LVEmsPmsm.FunctionType.Mppt)
                         && (!pmsgEnabled))
             {
                 MessageBox.Show(Strings.MsgNoModuleAvailableForPMSG, Strings.LKEY_102);
@@ -1122,22 +1122,22 @@ namespace RaltaLia.Instruments.CydeRex
 
                         this.fctChanged = true;
 
-                        switch ((int)this["PmsmType"].Value)
+                        switch ((LVEmsPmsm.FunctionType)this["PmsmType"].Value)
                         {
-                            case (int)LVEmsPmsm.FunctionType.RefPmsm:
+                            case LVEmsPmsm.FunctionType.RefPmsm:
                                 {
                                     this["Frequency"].Up = 400f;
                                     this["Frequency"].Bottom = 0f;
                                     break;
                                 }
-                            case (int)LVEmsPmsm.FunctionType.Pmsm:
+                            case LVEmsPmsm.FunctionType.Pmsm:
                                 {
                                     // Setting ControlMode re-enters OnSettingsChanged, so its own
                                     // refresh also runs before the refresh below.
                                     this["ControlMode"].Value = LVEmsPmsm.ControlModeEnum.VfPwm;
                                     break;
                                 }
-                            case (int)LVEmsPmsm.FunctionType.Pmsg:
+                            case LVEmsPmsm.FunctionType.Pmsg:
                                 {
                                     this["ControlMode"].Value = LVEmsPmsm.ControlModeEnum.Vf;
                                     // PMSG limits Frequency to 300, against 400 for RefPmsm.
@@ -1147,7 +1147,7 @@ namespace RaltaLia.Instruments.CydeRex
 
                                     break;
                                 }
-                            case (int)LVEmsPmsm.FunctionType.Mppt:
+                            case LVEmsPmsm.FunctionType.Mppt:
                                 {
                                     this.rangeTimer.Start();
                                     break;
@@ -1940,7 +1940,7 @@ namespace RaltaLia.Instruments.CydeRex
                             {
                                 String message = Strings.WarningEncoder2048 + "\n\n" + Strings.RangeChangingOption;
                                 DialogResult dialogRes =
-                                    MessageBox.Show((IWin32Window)pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo);
+                                    MessageBox.Show(pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo);
                                 if (dialogRes == DialogResult.Yes)
                                 {
                                     fApp.SendRangeUpdateNeeded(LVEmsGlobal.RangeSelection.OnlyEncPmsg, this.module9063Index);
@@ -1973,7 +1973,7 @@ namespace RaltaLia.Instruments.CydeRex
                         {
                             String message = Strings.WarningRangeE4HI3HI4HEncoder2048 + "\n\n" + Strings.RangeChangingOption;
                             DialogResult dialogRes =
-                                  MessageBox.Show((IWin32Window)pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo);
+                                  MessageBox.Show(pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo);
                             if (dialogRes == DialogResult.Yes)
                             {
                                 fApp.SendRangeUpdateNeeded(LVEmsGlobal.RangeSelection.Module4, this.module9063Index);
@@ -2009,7 +2009,7 @@ namespace RaltaLia.Instruments.CydeRex
                         {
                             String message = Strings.WarningRangeE4HI3HI4HEncoder2048 + "\n\n" + Strings.RangeChangingOption;
                             DialogResult dialogRes =
-                                  MessageBox.Show((IWin32Window)pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo);
+                                  MessageBox.Show(pmsmForm, message, Strings.LKEY_120, MessageBoxButtons.YesNo);
                             if (dialogRes == DialogResult.Yes)
                             {
                                 fApp.SendRangeUpdateNeeded(LVEmsGlobal.RangeSelection.Module4, this.module9063Index);

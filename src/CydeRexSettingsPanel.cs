@@ -97,7 +97,7 @@ namespace RaltaLia.Instruments.CydeRex
         {
             get
             {
-                CydeRexModuleForm mf = (CydeRexModuleForm)((LVApp)CydeRex.GetApp()).MainForm;
+                CydeRexModuleForm mf = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
                 if (mf != null)
                 {
                     return mf.SettingsPmsm;
