@@ -354,7 +354,6 @@ namespace RaltaLia.Instruments.CydeRex
 
         public void UpdateSecondKnobSetting()
         {
-            LVEmsPmsm.FunctionType type = (LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value;
             // Only resets the range and hides the box. No branch here shows the second knob again.
             secondKnobGrpBox.Hide();
             secondKnobButton.MinValue = 0;
@@ -365,7 +364,6 @@ namespace RaltaLia.Instruments.CydeRex
 
         public void UpdateKnobsAndMetersPosition()
         {
-            LVEmsPmsm.FunctionType type = (LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value;
             int left = 12;
 
             if (firstKnobGrpBox.Visible)
@@ -482,8 +480,6 @@ namespace RaltaLia.Instruments.CydeRex
 
         private void OnSecondKnobButtonMovement(KnobButtonEventArgs e)
         {
-            LVEmsPmsm.FunctionType type = (LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value;
-
             moduleForm.SettingsPmsm["DutyCycle"].Value = (float)secondKnobButton.Value;
         }
 
@@ -729,7 +725,6 @@ namespace RaltaLia.Instruments.CydeRex
         private void UpdateScadaButton()
         {
             buttonShowScada.Visible = false;
-            LVEmsPmsm.FunctionType type = (LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value;
         }
 
         /// <summary>

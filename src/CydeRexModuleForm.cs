@@ -411,9 +411,6 @@ namespace RaltaLia.Instruments.CydeRex
         /// <param name="data"></param>
         public void GetTableData(ref ArrayList data)
         {
-            LVModule Module = CydeRex.GetApp().Module;
-            string instrument = CydeRex.GetApp().GetType().Name;
-            LVRecordData R = new LVRecordData();
             // The caller's list is cleared first. Each row is added through AddRecord in the same
             // order as GetTableSetting.
             data.Clear();
@@ -587,10 +584,6 @@ namespace RaltaLia.Instruments.CydeRex
 
         public void SetACNetwork(LVEmsGlobal.ACNetwork network)
         {
-            // This local shadows the settings field and is read from the application's main form.
-            CydeRexModuleForm form = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
-            CydeRexSettings settings = form.SettingsPmsm;
-
             settings.SetACNetwork(network);
             // diagramPanel and connectionsForm are only created in OnLoad, so this must not run
             // before the form has loaded.
@@ -602,8 +595,6 @@ namespace RaltaLia.Instruments.CydeRex
 
         public void SetModule9063Index(int index)
         {
-            CydeRexModuleForm form = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
-            CydeRexSettings settings = form.SettingsPmsm;
             LVModule module = CydeRex.GetApp().Module;
             RaltaLia.AcqInterfaces.IFactory factory = module.AcqFactory;
 
@@ -911,18 +902,15 @@ namespace RaltaLia.Instruments.CydeRex
         /// <param name="e">The event arguments.</param>
         private void OnClosing(object sender, CancelEventArgs e)
         {
-            CydeRexModuleForm form = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
-            CydeRexSettings settings = form.SettingsPmsm;
             LVModule module = CydeRex.GetApp().Module;
             RaltaLia.AcqInterfaces.IFactory factory = module.AcqFactory;
             // The controller is fetched again for the current index before the module is closed.
             moduleEms = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
-            System.IntPtr pWndParent;
-            pWndParent = ((LVApp)CydeRex.GetApp()).GetWndParent();
+            System.IntPtr pWndParent = CydeRex.GetApp().GetWndParent();
             // Activation and focus return to the host window before this form goes away.
             Win32.SetActiveWindow(pWndParent.ToInt32());
-            Win32.SetFocus(((System.IntPtr)((LVApp)CydeRex.GetApp()).GetWndParent()).ToInt32());
+            Win32.SetFocus(pWndParent.ToInt32());
 
             // A Stop is written, all settings are pushed and the refresh ends before ClosePmsm,
             // so the bench is stopped before the module is closed.

@@ -817,14 +817,6 @@ namespace RaltaLia.Instruments.CydeRex
          */
         public override void WriteAllSettings()
         {
-            CydeRexModule pmsmModule = CydeRex.GetApp().Module;
-
-            RaltaLia.LVModule lvModule = (RaltaLia.LVModule)pmsmModule;
-
-            RaltaLia.AcqInterfaces.IFactory factory = lvModule.AcqFactory;
-
-            IEmsDaiController daiController = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
-
             // PmsmType is not in this list, so sending all settings does not resend the function
             // type. The order follows the property list, and Q1 to Q3 are sent before Q4 to Q6, so
             // each leg check sees the partner's current value.
@@ -973,8 +965,6 @@ namespace RaltaLia.Instruments.CydeRex
         {
             CydeRexModule pmsmModule = CydeRex.GetApp().Module;
             CydeRexModuleForm pmsmForm = (CydeRexModuleForm)pmsmModule.ModuleForm;
-            RaltaLia.AcqInterfaces.IFactory factory = pmsmModule.AcqFactory;
-            IEmsDaiController daiController = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
             // These values are captured before any nested change. The PhaseSequence branch below
             // uses them to test the function and mode that were in force when the change arrived.
@@ -1709,10 +1699,6 @@ namespace RaltaLia.Instruments.CydeRex
             
             CydeRexModuleForm thisForm = (CydeRexModuleForm)pmsmModule.ModuleForm;
 
-            RaltaLia.AcqInterfaces.IFactory factory = pmsmModule.AcqFactory;
-
-            IEmsDaiController daiController = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
-
             // Everything is hidden first, then each function shows its own subset. A setting that
             // is not listed stays hidden.
             this["ControlMode"].Visible = false;
@@ -1870,8 +1856,7 @@ namespace RaltaLia.Instruments.CydeRex
         /// </summary>
         private void OnTimerRange(Object source,ElapsedEventArgs e)
         {
-            RaltaLia.LVApp app = CydeRex.GetApp(typeof(CydeRex));
-            CydeRex fApp = (CydeRex)app;
+            CydeRex fApp = CydeRex.GetApp();
             if (fApp.MainForm.InvokeRequired)
             {
                 fApp.MainForm.BeginInvoke(new ElapsedEventHandler(OnTimerRange), source, e);
