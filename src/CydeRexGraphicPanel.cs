@@ -525,7 +525,7 @@ namespace RaltaLia.Instruments.CydeRex
         /// </summary>
         private void OnSettingsChanged(Object obj, SettingEventArgs args)
         {
-            CydeRex module = CydeRex.GetApp();
+            CydeRex app = CydeRex.GetApp();
 
             if (obj.GetType() == typeof(CydeRexSettings))
             {
@@ -538,12 +538,12 @@ namespace RaltaLia.Instruments.CydeRex
                         UpdateText();
                         UpdateMeters();
                         UpdateScadaButton();
-                        module.SendSettingsForDataTableChanged();
+                        app.SendSettingsForDataTableChanged();
                         break;
 
                     case "ControlMode":
                         UpdateMeters();
-                        module.SendSettingsForDataTableChanged();
+                        app.SendSettingsForDataTableChanged();
                         break;
 
                     case "DutyCycle":

@@ -46,12 +46,12 @@ namespace RaltaLia.Instruments.CydeRex
                 return;
             }
 
-            CydeRexModuleForm CydeRexModuleForm = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
+            CydeRexModuleForm moduleForm = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
 
             // The window placement is restored before the settings so it does not wait on the
             // settings lock.
-            CydeRexModuleForm.Location = pmsmDeserialize.WindowLocation;
-            CydeRexModuleForm.Size = pmsmDeserialize.WindowSize;
+            moduleForm.Location = pmsmDeserialize.WindowLocation;
+            moduleForm.Size = pmsmDeserialize.WindowSize;
 
             // Holding the settings lock makes the whole group of values change together for any
             // other code that locks the same object. The rectifier settings are written under this
@@ -122,7 +122,7 @@ namespace RaltaLia.Instruments.CydeRex
         {
             // The form is read here without an InvokeRequired check, so this method is meant to
             // run on the UI thread.
-            CydeRexModuleForm CydeRexModuleForm = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
+            CydeRexModuleForm moduleForm = (CydeRexModuleForm)CydeRex.GetApp().MainForm;
 
             pmsmSerialize.PmsmType = (int)settings["PmsmType"].Value;
             pmsmSerialize.ControlMode = (int)settings["ControlMode"].Value;
@@ -175,8 +175,8 @@ namespace RaltaLia.Instruments.CydeRex
             
             // Window placement is captured last, alongside the settings, so both are saved as one
             // snapshot.
-            pmsmSerialize.WindowLocation = CydeRexModuleForm.Location;
-            pmsmSerialize.WindowSize = CydeRexModuleForm.Size;
+            pmsmSerialize.WindowLocation = moduleForm.Location;
+            pmsmSerialize.WindowSize = moduleForm.Size;
         }
     }
 }

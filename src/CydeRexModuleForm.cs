@@ -417,26 +417,26 @@ namespace RaltaLia.Instruments.CydeRex
 
 			if (pmsmGraphic.Meter1.Visible)
             {
-                Meter Meter = pmsmGraphic.Meter1;
-                string format = Meter.Precision;
+                Meter meter = pmsmGraphic.Meter1;
+                string format = meter.Precision;
                 // The value is formatted with the meter's precision and then parsed back in
                 // AddRecord. The recorded number is therefore rounded to what the meter shows. For
                 // example, a "0.00" precision turns 3.14159 into "3.14" and then 3.14f.
-                AddRecord(ref data, Meter.MeterName + ": " + Meter.Description, Meter.Value.ToString(format));
+                AddRecord(ref data, meter.MeterName + ": " + meter.Description, meter.Value.ToString(format));
             }
 
             if (pmsmGraphic.Meter2.Visible)
 			{
-                Meter Meter = pmsmGraphic.Meter2;
-                string Format = Meter.Precision;
-                AddRecord(ref data, Meter.MeterName + ": " + Meter.Description, Meter.Value.ToString(Format));
+                Meter meter = pmsmGraphic.Meter2;
+                string format = meter.Precision;
+                AddRecord(ref data, meter.MeterName + ": " + meter.Description, meter.Value.ToString(format));
             }
 
             if (pmsmGraphic.Meter3.Visible)
             {
-                Meter Meter = pmsmGraphic.Meter3;
-                string Format = Meter.Precision;
-                AddRecord(ref data, Meter.MeterName + ": " + Meter.Description, Meter.Value.ToString(Format));
+                Meter meter = pmsmGraphic.Meter3;
+                string format = meter.Precision;
+                AddRecord(ref data, meter.MeterName + ": " + meter.Description, meter.Value.ToString(format));
             }
 
             if (settings["SwitchingFrequency"].Visible)
