@@ -125,7 +125,7 @@ namespace RaltaLia.Instruments.CydeRex
 
             AcqInterfaces.IFactory factory = module.AcqFactory;
             LVDacEms.LVEmsCommon.IEmsDaiController controller = (LVDacEms.LVEmsCommon.IEmsDaiController)factory.GetMultiInstanceOf(typeof(LVDacEms.LVEmsCommon.IEmsDaiController), this.module8960Index);
-            LVDacEms.LVEmsCommon.LVEmsGlobal.ErrorType error = 0;
+            LVDacEms.LVEmsCommon.LVEmsGlobal.ErrorType error = LVDacEms.LVEmsCommon.LVEmsGlobal.ErrorType.NoError;
             switch (name)
             {
                 case "StartStop":
