@@ -11,7 +11,7 @@ using Xunit;
 
 namespace RaltaLia.Instruments.CydeRex.Tests
 {
-    /// <summary>One test per job the issues name, through the program as the host starts it.</summary>
+    /// <summary>One test per job, through the program as the host starts it.</summary>
     public class JobTests
     {
         private static string[] Rows(Bench bench)

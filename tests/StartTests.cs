@@ -7,7 +7,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
     public class StartTests
     {
         /// <summary>
-        /// Issue 4's job: Pmsg FOC at 1500 r/min, the range prompts answered Yes, Start and F5:
+        /// Pmsg FOC at 1500 r/min, the range prompts answered Yes, Start and F5:
         /// the speed meter shows what the device measured.
         /// </summary>
         [Fact]
