@@ -182,8 +182,6 @@ namespace RaltaLia.Instruments.CydeRex
         {
             LVEmsPmsm.FunctionType type = (LVEmsPmsm.FunctionType)moduleForm.SettingsPmsm["PmsmType"].Value;
             LVEmsPmsm.ControlModeEnum mode = (LVEmsPmsm.ControlModeEnum)moduleForm.SettingsPmsm["ControlMode"].Value;
-            LVModule m = CydeRex.GetApp().Module;
-            CydeRexModuleForm f = (CydeRexModuleForm)m.ModuleForm;
 
             // The settings reads above run on the caller's thread before the marshal and are read
             // again after Invoke re-enters. Only the control updates below this point need the UI
@@ -213,7 +211,7 @@ namespace RaltaLia.Instruments.CydeRex
                             // MessageBox.Show is modal and blocks the UI thread until dismissed.
                             // The Stop value has already been written, so the drive is commanded
                             // to stop even while the box is still open.
-                            MessageBox.Show(f, message, Strings.LKEY_120, MessageBoxButtons.OK);
+                            MessageBox.Show(moduleForm, message, Strings.LKEY_120, MessageBoxButtons.OK);
                         }
 
                         // The encoder check above runs before the scaling, so a fault both stops
@@ -513,10 +511,7 @@ namespace RaltaLia.Instruments.CydeRex
 
         private void OnButtonShowConnections(object sender, EventArgs e)
         {
-            CydeRexModule module = CydeRex.GetApp().Module;
-            CydeRexModuleForm f = (CydeRexModuleForm)module.ModuleForm;
-
-            f.ConnectionsForm.Show();
+            moduleForm.ConnectionsForm.Show();
         }
 
         /// <summary>
