@@ -95,24 +95,31 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                     {
                         string shown = box.Text + "\n" + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
                         All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-                        return shown;
+                        // Mono ignores the click while the box is not yet shown; then it is tried again.
+                        return box.DialogResult == DialogResult.None ? null : shown;
                     }));
-                    while (Ui(() => Application.OpenForms.Cast<Form>().Contains(box)) && DateTime.Now < end)
-                        Thread.Sleep(20);
-                    // The modal loop may still take a message before the prompt's code goes on.
-                    Thread.Sleep(200);
-                    Ui(() => { });
-                    return text;
+                    if (text != null)
+                    {
+                        while (Ui(() => Application.OpenForms.Cast<Form>().Contains(box)) && DateTime.Now < end)
+                            Thread.Sleep(20);
+                        // The modal loop may still take a message before the prompt's code goes on.
+                        Thread.Sleep(200);
+                        Ui(() => { });
+                        return text;
+                    }
                 }
                 Thread.Sleep(50);
             }
             throw new TimeoutException("no message box");
         }
 
-        /// <summary>The top open message box, or null; called on the UI thread.</summary>
+        /// <summary>
+        /// The top open message box, or null; called on the UI thread. A box shown while another
+        /// is open disables that one, whatever their order in OpenForms.
+        /// </summary>
         public static Form TopMessageBox()
         {
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name.Contains("MessageBox") && f.Enabled);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> All(Control c)
