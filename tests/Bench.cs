@@ -95,7 +95,7 @@ namespace RaltaLia.Instruments.CydeRex.Tests
                     {
                         string shown = box.Text + "\n" + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
                         All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-                        // Mono ignores the click while the box is not yet shown; then it is tried again.
+                        // Mono's PerformClick does nothing while the button cannot be selected (box not yet shown); then it is tried again.
                         return box.DialogResult == DialogResult.None ? null : shown;
                     }));
                     if (text != null)
